@@ -24,6 +24,10 @@ public class _Default : System.Web.UI.Page
     protected void btnSubmit_Click(object sender, EventArgs e)
     {
         HttpPostedFile file = FileUpload1.PostedFile;
+        if (file.FileName == "")
+        {
+            return;
+        }
         if (file.ContentLength >= 4194304)
         {
             ScriptManager.RegisterClientScriptBlock(btnSubmit, btnSubmit.GetType(), null, "<script>alert('上传失败，文件不能大于4M！')</script>", false);
@@ -43,15 +47,21 @@ public class _Default : System.Web.UI.Page
             object OpenAndRepair = false;
             object FileFormat = Microsoft.Office.Interop.Word.WdSaveFormat.wdFormatFilteredHTML;
             object Nothing = System.Reflection.Missing.Value;
-            object targetPath = Server.MapPath("GenerationFiles\\" + FileName.Replace(FileType, "html"));
+            object targetPath = Server.MapPath("GenerationFiles\\" + Path.ChangeExtension(FileName, "html"));
             object SaveChanges = false;
             Microsoft.Office.Interop.Word.Application app = new Microsoft.Office.Interop.Word.Application();
-            Microsoft.Office.Interop.Word.Document doc = app.Documents.Open(ref FilePath, ref NewTemplate, ref ReadOnly, ref IsVisible, ref Nothing, ref Nothing, ref AutomationSecurity,
+            try
+            {
+                Microsoft.Office.Interop.Word.Document doc = app.Documents.Open(ref FilePath, ref NewTemplate, ref ReadOnly, ref IsVisible, ref Nothing, ref Nothing, ref AutomationSecurity,
 ref Nothing, ref Nothing, ref Nothing, ref Nothing, ref OpenAndRepair, ref Nothing, ref Nothing, ref Nothing, ref Nothing);
-            doc.SaveAs(ref targetPath, ref FileFormat, ref Nothing, ref Nothing, ref Nothing, ref Nothing, ref Nothing, ref Nothing, ref Nothing, ref Nothing, ref Nothing, ref Nothing, ref Nothing, ref Nothing, ref Nothing, ref Nothing);
-            app.Quit(ref SaveChanges, ref Nothing, ref Nothing);
+                doc.SaveAs(ref targetPath, ref FileFormat, ref Nothing, ref Nothing, ref Nothing, ref Nothing, ref Nothing, ref Nothing, ref Nothing, ref Nothing, ref Nothing, ref Nothing, ref Nothing, ref Nothing, ref Nothing, ref Nothing);
+            }
+            finally
+            {
+                app.Quit(ref SaveChanges, ref Nothing, ref Nothing);
+            }
             HyperLink1.Visible = true;
-            HyperLink1.NavigateUrl = "GenerationFiles" + FileName.Replace(FileType, "html");
+            HyperLink1.NavigateUrl = "GenerationFiles" + Path.ChangeExtension(FileName, "html");
             HyperLink1.Text = HyperLink1.NavigateUrl;
         }
         ScriptManager.RegisterClientScriptBlock(btnSubmit, btnSubmit.GetType(), null, "<script>alert('上传附件成功')</script>", false);

@@ -1,5 +1,4 @@
-// Stand-in for Word's interop assembly, with only the members the upload page calls:
-// Word can't run here, so SaveAs hands the conversion to LibreOffice (soffice --headless).
+// Stand-in for Word's interop assembly, with the members the page calls: SaveAs converts through LibreOffice.
 using System.Diagnostics;
 using System.IO;
 
@@ -32,11 +31,7 @@ namespace Microsoft.Office.Interop.Word
         {
             string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
             Process.Start(new ProcessStartInfo("soffice", "--headless --convert-to html --outdir \"" + dir + "\" \"" + Source + "\"") { UseShellExecute = false }).WaitForExit();
-            string html = Path.Combine(dir, Path.GetFileNameWithoutExtension(Source) + ".html");
-            if (!File.Exists(html))
-                throw new IOException("soffice could not convert " + Source);
-            File.Delete((string)target);
-            File.Move(html, (string)target);
+            File.Copy(Path.Combine(dir, Path.GetFileNameWithoutExtension(Source) + ".html"), (string)target, true);
             Directory.Delete(dir, true);
         }
     }

@@ -1,6 +1,6 @@
 #!/bin/bash
 # J2-J4 over HTTP, through the page as start.sh serves it.
-cd "$(dirname "$0")/.." && rm -f src/UpLoadFiles/{note.txt,report.docx,big.bin} src/GenerationFiles/report.html
+cd "$(dirname "$0")/.." && rm -f src/UpLoadFiles/{note.aspx,report.docx,big.bin} src/GenerationFiles/report.html
 ./start.sh > /tmp/upload-server.log 2>&1 & server=$!
 trap 'kill $server' EXIT
 u=http://127.0.0.1:8080/Default.aspx t=$(mktemp -d) passed=0 failed=0
@@ -14,8 +14,9 @@ upload() {
 result() {
     if [ $? = 0 ]; then passed=$((passed + 1)); else failed=$((failed + 1)); echo "FAILED: $1"; fi
 }
-echo note > $t/note.txt && r=$(upload note.txt)
-[[ $r == *上传附件成功* && $r != *HyperLink1* ]] && cmp $t/note.txt src/UpLoadFiles/note.txt; result J2
+: > $t/none && [[ $(upload 'none;filename=') == *__VIEWSTATE* ]]; result "J2 no file"
+echo '<%= 6*7 %>' > $t/note.aspx && r=$(upload note.aspx)
+[[ $r == *上传附件成功* && $r != *HyperLink1* && $(curl -s ${u%/*}/UpLoadFiles/note.aspx) != 42 ]] && cmp $t/note.aspx src/UpLoadFiles/note.aspx; result J2
 echo "Quarterly report" > $t/report.txt && soffice --headless --convert-to docx --outdir $t $t/report.txt &> /dev/null
 r=$(upload report.docx)
 [[ $r == *'href="GenerationFiles\report.html"'* ]] && grep -q "Quarterly report" src/GenerationFiles/report.html; result J3
