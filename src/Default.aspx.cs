@@ -7,8 +7,6 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using Microsoft.Office.Interop.Word;
-using System.Web.UI;
-using System.Web.UI.WebControls;
 using System.Reflection;
 public class _Default : System.Web.UI.Page
 {
