@@ -1,5 +1,5 @@
 #!/bin/bash
-# J2-J4 over HTTP, through the page as start.sh serves it.
+# The upload, conversion and size limit over HTTP, through the page as start.sh serves it.
 cd "$(dirname "$0")/.." && rm -f src/UpLoadFiles/{note.aspx,report.docx,big.bin} src/GenerationFiles/report.html
 ./start.sh > /tmp/upload-server.log 2>&1 & server=$!
 trap 'kill $server' EXIT
@@ -14,13 +14,13 @@ upload() {
 result() {
     if [ $? = 0 ]; then passed=$((passed + 1)); else failed=$((failed + 1)); echo "FAILED: $1"; fi
 }
-: > $t/none && [[ $(upload 'none;filename=') == *__VIEWSTATE* ]]; result "J2 no file"
+: > $t/none && [[ $(upload 'none;filename=') == *__VIEWSTATE* ]]; result "no file"
 echo '<%= 6*7 %>' > $t/note.aspx && r=$(upload note.aspx)
-[[ $r == *上传附件成功* && $r != *HyperLink1* && $(curl -s ${u%/*}/UpLoadFiles/note.aspx) != 42 ]] && cmp $t/note.aspx src/UpLoadFiles/note.aspx; result J2
+[[ $r == *上传附件成功* && $r != *HyperLink1* && $(curl -s ${u%/*}/UpLoadFiles/note.aspx) != 42 ]] && cmp $t/note.aspx src/UpLoadFiles/note.aspx; result upload
 echo "Quarterly report" > $t/report.txt && soffice --headless --convert-to docx --outdir $t $t/report.txt &> /dev/null
 r=$(upload report.docx)
-[[ $r == *'href="GenerationFiles\report.html"'* ]] && grep -q "Quarterly report" src/GenerationFiles/report.html; result J3
+[[ $r == *'href="GenerationFiles\report.html"'* ]] && grep -q "Quarterly report" src/GenerationFiles/report.html; result conversion
 head -c 4194304 /dev/zero > $t/big.bin && r=$(upload big.bin)
-[[ $r == *上传失败，文件不能大于4M！* && ! -e src/UpLoadFiles/big.bin ]]; result J4
+[[ $r == *上传失败，文件不能大于4M！* && ! -e src/UpLoadFiles/big.bin ]]; result "size limit"
 echo "$passed passed, $failed failed"
 [ $failed = 0 ]
